@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it only gives a scene object something to attach.
+/// </summary>
+public class MyAdmobScript : MonoBehaviour {
+
+}
