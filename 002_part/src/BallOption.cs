@@ -10,6 +10,7 @@ public class BallOption
 	public BallOption(Material m, GameObject o, GameObject o_small, string n)
 	{
 		mat = m;
+		effect = o;
 		
 		// A null small display object leaves effect_display null, and the display path then uses
 		// the plain material.

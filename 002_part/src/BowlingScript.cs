@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class BowlingScript : MonoBehaviour {
+public class BowlingScript : BaseBowlingScript {
 
 	public TOD_Sky sky;
 
@@ -394,7 +394,7 @@ public class BowlingScript : MonoBehaviour {
 		bowlingSet.CreateNewFrame ();
 	}
 
-	public void TODSunset ()
+	public override void TODSunset ()
 	{
 		if (sky) {
 		
@@ -434,7 +434,7 @@ public class BowlingScript : MonoBehaviour {
 	/// <summary>
 	/// This matches the sunset preset except for the later hour. It is used when fireworks start.
 	/// </summary>
-	public void TODNight ()
+	public override void TODNight ()
 	{
 		if (sky) {
 		
@@ -468,7 +468,7 @@ public class BowlingScript : MonoBehaviour {
 		}
 	}
 	
-	public void TODNoon ()
+	public override void TODNoon ()
 	{
 		if (sky) {
 
@@ -802,18 +802,18 @@ public class BowlingScript : MonoBehaviour {
 		return 90-angle;
 	}
 	 
-	public bool IsPause ()
+	public override bool IsPause ()
 	{
 		return isPause;
 	}
 	
-	public void Pause (bool flag)
+	public override void Pause (bool flag)
 	{
 		isPause = flag;
 		isBegan = false;
 	}
 	
-	public void UpdateDestCamForceMode()
+	public override void UpdateDestCamForceMode()
 	{
 		// The camera mode sets both the base throw force and the starting position of the
 		// destination camera, so call this again after the mode changes.
@@ -832,7 +832,7 @@ public class BowlingScript : MonoBehaviour {
 		hasMoveLowerFloor = flg;
 	}
 	
-	public void ButtonPressed (string name)
+	public override void ButtonPressed (string name)
 	{
 		if (name == "OptionButton") {
 	
@@ -878,7 +878,7 @@ public class BowlingScript : MonoBehaviour {
 		SetNewBallSkin ();
 	}
 	
-	public bool CanShowContinueButton ()
+	public override bool CanShowContinueButton ()
 	{
 		if (isBallExist && !needCreateBall && !hasThrow) {
 			return false;
@@ -898,7 +898,7 @@ public class BowlingScript : MonoBehaviour {
 		inGameMenuScript.setPlayerNameTurn (scoreCalc.GetPromptPlayer());
 	}
 
-	public void RefreshResult ()
+	public override void RefreshResult ()
 	{	
 
 		// Pins are being scored, so the pending ball-lifetime callback must not start another
@@ -937,7 +937,7 @@ public class BowlingScript : MonoBehaviour {
 		
 	}
 	
-	public bool isGutter ()
+	public override bool isGutter ()
 	{
 		if (currentPlayer != null && currentPlayer.isGutter)
 			return true;
@@ -945,7 +945,7 @@ public class BowlingScript : MonoBehaviour {
 		return false;
 	}
 	
-	public bool isStrike ()
+	public override bool isStrike ()
 	{
 		// At game end the current frame is checked. Otherwise a strike is reported only right
 		// after a frame closed on its first ball, when firstBall is 0.
@@ -961,7 +961,7 @@ public class BowlingScript : MonoBehaviour {
 		return false;
 	}
 	
-	public bool isSpare ()
+	public override bool isSpare ()
 	{
 		if (currentPlayer != null && currentPlayer.isEndGame) {
 			return currentPlayer.Scores[currentPlayer.frameNumber].isSpare;
@@ -974,7 +974,7 @@ public class BowlingScript : MonoBehaviour {
 		return false;
 	}
 
-	public void ShowEndGameScreen ()
+	public override void ShowEndGameScreen ()
 	{
 			inGameMenuScript.ShowEndGame();
 	}
@@ -985,7 +985,7 @@ public class BowlingScript : MonoBehaviour {
 		fireworkAll.SetActive (false);
 	}
 
-	public void PrepareNextPlayer ()
+	public override void PrepareNextPlayer ()
 	{
 		if (currentPlayer != null) {
 			if (currentPlayer.needNewFrame || currentPlayer.isEndGame) {
@@ -1020,7 +1020,7 @@ public class BowlingScript : MonoBehaviour {
 	}
 
 		
-	public void FillPinsTriangle ()
+	public override void FillPinsTriangle ()
 	{	
 		
 		if (inGameMenuScript == null)  {
@@ -1042,7 +1042,7 @@ public class BowlingScript : MonoBehaviour {
 		}
 	}
 		
-	public void ScoreDisplayReady ()
+	public override void ScoreDisplayReady ()
 	{
 		if (scoreCalc.GetPlayerMode () == ScoreCalc.PlayerMode.SingleMode) {
 			return;
@@ -1065,7 +1065,7 @@ public class BowlingScript : MonoBehaviour {
 	/// In single mode the ball appears after waitTimeToCreateBall seconds, counted in Update. Other
 	/// modes spawn on the next frame.
 	/// </summary>
-	public void CanCreateNewBall ()
+	public override void CanCreateNewBall ()
 	{	
 		if (scoreCalc.GetPlayerMode() == ScoreCalc.PlayerMode.SingleMode) {
 			startWaitToCreateBall = true;
@@ -1075,7 +1075,7 @@ public class BowlingScript : MonoBehaviour {
 		}
 	}
 	
-	public void FillScoreUI ()
+	public override void FillScoreUI ()
 	{
 		FillScoreUI(currentPlayer);
 	}
@@ -1291,17 +1291,17 @@ public class BowlingScript : MonoBehaviour {
 		}
 	}
 
-	public void BallDestroyed ()
+	public override void BallDestroyed ()
 	{
 		isBallExist = false;
 	}
 
-	public bool IsAllEnd ()
+	public override bool IsAllEnd ()
 	{
 		return scoreCalc.IsAllEnd();
 	}
 
-	public Manager GetManager ()
+	public override Manager GetManager ()
 	{
 		return manager;
 	}
@@ -1464,7 +1464,7 @@ public class BowlingScript : MonoBehaviour {
 	/// This restores the main view and returns the destination camera to its start position for the
 	/// next throw in follow mode.
 	/// </summary>
-	public void EndThrow ()
+	public override void EndThrow ()
 	{
 			mainCamera.transform.position = mainCamera_origLoc;
 			mainCamera.gameObject.active = true;
