@@ -317,6 +317,8 @@ public static class Scenes
 		bowling.fireworkAll = Hidden("Fireworks", null);
 		FireworkGeneratorScript generator = bowling.fireworkAll.AddComponent<FireworkGeneratorScript>();
 		generator.bowlingScript = bowling;
+		generator.firework_sound = new AudioClip();
+		bowling.fireworkAll.AddComponent<AudioSource>();
 		generator.createThis = new Transform[3];
 		for (int i = 0; i < 3; i++) generator.createThis[i] = Obj("firework_" + (i + 1), prefabs).transform;
 		generator.xWidth = 20f;
@@ -389,7 +391,7 @@ public static class Scenes
 		settings.cameraFollowButton = Toggle(menu.settings, "CameraFollowToggle", settings, "OnCameraFollowButton", 0);
 		Button(menu.settings, "BackButton", menu, "OnBackFromSettings");
 
-		menu.shareWindow = Obj("shareWindow", root);
+		menu.shareWindow = Hidden("shareWindow", root);
 		Button(menu.shareWindow, "BackButton", menu, "OnBackFromShareWindow");
 		menu.help = Obj("help", root);
 		Button(menu.help, "BackButton", menu, "OnBackFromHelp");

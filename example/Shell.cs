@@ -49,6 +49,7 @@ public static class Shell
 		case "load":
 			Application.LoadLevel(words[1]);
 			Host.Step(1f / 30f);
+			Host.Step(1f / 30f);
 			break;
 		case "swipe":
 			Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), words.Length > 5 ? Number(words[5]) : 0.3f);
@@ -77,11 +78,11 @@ public static class Shell
 
 	static float Number(string word) { return float.Parse(word, Invariant); }
 
-	/// <summary>Taps the active button of that name (under the named parent, where two share a name).</summary>
+	/// <summary>Taps the button of that name on screen (under the named parent, where two share a name).</summary>
 	public static void Tap(string name, string parent)
 	{
 		HostButton button = Host.Live()
-			.Where(o => o.name == name && o.activeInHierarchy && (parent == null || o.transform.parent != null && o.transform.parent.name == parent))
+			.Where(o => o.name == name && Visible(o.transform) && (parent == null || o.transform.parent != null && o.transform.parent.name == parent))
 			.Select(o => o.GetComponent<HostButton>()).FirstOrDefault(b => b != null);
 		if (button == null) Host.Say("no button " + name + " on screen");
 		else button.Tap();

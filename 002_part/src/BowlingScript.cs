@@ -1089,8 +1089,8 @@ public class BowlingScript : BaseBowlingScript {
 		inGameMenuScript.ClearAllCells ();
 		
 		inGameMenuScript.setPlayerName(currentPlayer.playerName);
-		// The total is rebuilt from scratch on each call, counting only frames whose score is set
-		// (not -1).
+		// The total is rebuilt from scratch on each call, counting only the ten frames whose score
+		// is set (not -1); the bonus balls count through the tenth frame's score.
 		player.totalScore = 0; 
 
 		string cellName;
@@ -1277,7 +1277,7 @@ public class BowlingScript : BaseBowlingScript {
 				}
 			}
 			
-			if (player.Scores [i].scores != -1) {
+			if (i < 10 && player.Scores [i].scores != -1) {
 				player.totalScore += player.Scores [i].scores;
 			}
 			

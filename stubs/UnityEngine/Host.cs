@@ -59,6 +59,7 @@ namespace UnityEngine
 			pendingLevel = null;
 			quitRequested = false;
 			prefsFile = prefs;
+			PlayerPrefs.Forget();
 			Time.time = 0f;
 			Time.deltaTime = 0f;
 			Input.keysDown.Clear();
@@ -70,6 +71,8 @@ namespace UnityEngine
 			processorType = null;
 			deviceGeneration = iPhoneGeneration.Unknown;
 			RenderSettings.fog = true;
+			Screen.width = 1080;
+			Screen.height = 1920;
 			Application.loadedLevelName = null;
 		}
 
@@ -278,7 +281,7 @@ namespace UnityEngine
 		{
 			for (Type t = to.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (!(f.IsPublic && !f.IsNotSerialized && !f.IsInitOnly) && !f.IsDefined(typeof(SerializeField), false)) continue;
+					if (!(f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly) && !f.IsDefined(typeof(SerializeField), false)) continue;
 					object value = f.GetValue(from);
 					Object mapped;
 					if (map == null) {

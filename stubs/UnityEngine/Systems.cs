@@ -91,6 +91,9 @@ namespace UnityEngine
 		static Dictionary<string, string> values;
 		static string loadedFrom;
 
+		/// <summary>A new start reads the file again.</summary>
+		internal static void Forget() { values = null; }
+
 		static Dictionary<string, string> Values
 		{
 			get
