@@ -49,9 +49,9 @@ public static class Scenes
 
 	static UIToggle Toggle(GameObject parent, string name, MonoBehaviour target, string method, int group)
 	{
-		GameObject go = Button(parent, name, target, method);
-		go.GetComponent<HostButton>().group = group;
-		return go.AddComponent<UIToggle>();
+		UIToggle toggle = Button(parent, name, target, method).AddComponent<UIToggle>();
+		toggle.group = group;
+		return toggle;
 	}
 
 	static UILabel Label(GameObject parent, string name, string text = "")
@@ -221,8 +221,9 @@ public static class Scenes
 	{
 		GameObject view = Obj("ballView", parent);
 		AddBallToGrid adder = view.AddComponent<AddBallToGrid>();
-		adder.grid = Obj("grid", view);
+		adder.grid = Obj("grid", view, -0.4f, 0.4f);
 		adder.g = adder.grid.AddComponent<UIGrid>();
+		adder.g.cellWidth = adder.g.cellHeight = 0.4f;
 		adder.uiDraggableCamera = view.AddComponent<UIDraggableCamera>();
 		for (int i = 0; i < 3; i++) {
 			GameObject cell = Obj("ball_" + (i + 1), adder.grid);
@@ -237,8 +238,9 @@ public static class Scenes
 	{
 		GameObject view = Obj("pinView", parent);
 		AddPinToGrid adder = view.AddComponent<AddPinToGrid>();
-		adder.grid = Obj("grid", view);
+		adder.grid = Obj("grid", view, -0.4f, 0.4f);
 		adder.g = adder.grid.AddComponent<UIGrid>();
+		adder.g.cellWidth = adder.g.cellHeight = 0.4f;
 		adder.uiDraggableCamera = view.AddComponent<UIDraggableCamera>();
 		for (int i = 0; i < 3; i++) {
 			GameObject cell = Obj("pins_" + (i + 1), adder.grid);

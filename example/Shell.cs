@@ -34,11 +34,11 @@ public static class Shell
 		switch (words[0]) {
 		case "tap":
 			Tap(words[1], words.Length > 2 ? words[2] : null);
-			Host.Step(1f / 30f);
+			Frame();
 			break;
 		case "escape":
 			Host.PressKey(KeyCode.Escape);
-			Host.Step(1f / 30f);
+			Frame();
 			break;
 		case "wait":
 			Host.Run(Number(words[1]));
@@ -48,8 +48,7 @@ public static class Shell
 			break;
 		case "load":
 			Application.LoadLevel(words[1]);
-			Host.Step(1f / 30f);
-			Host.Step(1f / 30f);
+			Frame();
 			break;
 		case "swipe":
 			Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])), words.Length > 5 ? Number(words[5]) : 0.3f);
@@ -74,6 +73,14 @@ public static class Shell
 			break;
 		}
 		return !Host.QuitRequested;
+	}
+
+	/// <summary>One frame; when it loaded a level, one more, so the level has started.</summary>
+	static void Frame()
+	{
+		string level = Application.loadedLevelName;
+		Host.Step(1f / 30f);
+		if (level != Application.loadedLevelName) Host.Step(1f / 30f);
 	}
 
 	static float Number(string word) { return float.Parse(word, Invariant); }
@@ -129,6 +136,8 @@ public static class Shell
 		PinsDisplayScript triangle = UnityEngine.Object.FindObjectOfType<PinsDisplayScript>();
 		if (triangle != null)
 			Host.Say("pin triangle: " + string.Join(" ", Enumerable.Range(1, 10).Select(n => triangle.pins[n - 1].activeSelf ? n.ToString() : "_")));
+		TOD_Sky sky = UnityEngine.Object.FindObjectOfType<TOD_Sky>();
+		if (sky != null) Host.Say("sky at hour " + sky.Cycle.Hour.ToString("0.0", Invariant));
 		Host.Say("camera: " + string.Join(" ", Host.Live().Where(o => o.activeInHierarchy && o.GetComponent<Camera>() != null && o.GetComponent<Camera>().enabled).Select(o => o.name)));
 		BowlingScript bowling = UnityEngine.Object.FindObjectOfType<BowlingScript>();
 		if (bowling != null && Camera.main != null) {

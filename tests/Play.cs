@@ -14,11 +14,11 @@ public sealed class Play
 	public readonly string Prefs;
 
 	/// <summary>A restart when given the preferences file of an earlier start.</summary>
-	public Play(string prefs = null)
+	public Play(string prefs = null, SystemLanguage language = SystemLanguage.English)
 	{
 		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
 		Host.output = Said.Add;
-		Shell.Start(Prefs);
+		Shell.Start(Prefs, language);
 	}
 
 	public Play Do(params string[] lines)

@@ -782,6 +782,7 @@ public class InGameMenu : MonoBehaviour {
 	{
 		Resume();
 		settings.SetActive(false);
+		bowlingScript.UpdateDestCamForceMode();
 	}
 
 	public void OnBackFromShareWindow()

@@ -9,8 +9,25 @@ public class UILabel : MonoBehaviour {
 	public string text = "";
 }
 
+/// <summary>Toggles of one group number act as radio buttons: switching one on switches the others off.</summary>
 public class UIToggle : MonoBehaviour {
-	public bool value;
+	static readonly List<UIToggle> list = new List<UIToggle>();
+
+	public int group;
+	bool state;
+
+	public bool value {
+		get { return state; }
+		set {
+			if (value && group != 0)
+				foreach (UIToggle other in list)
+					if (other != this && other.group == group) other.state = false;
+			state = value;
+		}
+	}
+
+	void OnEnable () { list.Add(this); }
+	void OnDisable () { list.Remove(this); }
 }
 
 /// <summary>Dragging the UI is the host's business; the game only holds a reference.</summary>
