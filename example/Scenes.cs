@@ -316,15 +316,150 @@ public static class Scenes
 		bowling.bowlingSet = pins;
 
 		bowling.inGameMenuScript = InGame(bowling);
-		bowling.fireworkAll = Hidden("Fireworks", null);
-		FireworkGeneratorScript generator = bowling.fireworkAll.AddComponent<FireworkGeneratorScript>();
+		Fireworks(level, bowling, prefabs);
+		Scenery(level, bowling, prefabs);
+	}
+
+	/// <summary>The end-of-game show: timed fireworks in the garden, elsewhere lights, setup, reward and generator.</summary>
+	static void Fireworks(string level, BowlingScript bowling, GameObject prefabs)
+	{
+		GameObject all = bowling.fireworkAll = Hidden("Fireworks", null);
+		if (level == "Bowling_garden") {
+			FireworksControlScript timed = all.AddComponent<FireworksControlScript>();
+			timed.bowlingScript = bowling;
+			timed.fw = new GameObject[] { Hidden("rocket_1", all), Hidden("rocket_2", all), Hidden("rocket_3", all) };
+			timed.delays = new float[] { 0f, 1f, 2f };
+			timed.durations = new float[] { 2f, 2f, 2f };
+			timed.all_delay = 1f;
+			timed.scoreText = Label(all, "score");
+			return;
+		}
+		FireworkModeScript mode = all.AddComponent<FireworkModeScript>();
+		mode.normal_lights = Obj("normalLights", null);
+		mode.firework_lights = Hidden("fireworkLights", all);
+		mode.firework_setups = Hidden("fireworkSetup", all);
+		VenueSetup(level, mode.firework_setups, bowling);
+
+		mode.firework = Hidden("fireworkShow", all, 0f, 20f, -60f);
+		FireworkGeneratorScript generator = mode.firework.AddComponent<FireworkGeneratorScript>();
 		generator.bowlingScript = bowling;
 		generator.firework_sound = new AudioClip();
-		bowling.fireworkAll.AddComponent<AudioSource>();
+		mode.firework.AddComponent<AudioSource>();
 		generator.createThis = new Transform[3];
 		for (int i = 0; i < 3; i++) generator.createThis[i] = Obj("firework_" + (i + 1), prefabs).transform;
 		generator.xWidth = 20f;
 		generator.yWidth = 10f;
+		generator.fireworkExtra = Hidden("fireworkExtra", all);
+
+		mode.firework_reward = Hidden("fireworkReward", all);
+		MasterFireworkControl reward = mode.firework_reward.AddComponent<MasterFireworkControl>();
+		reward.firework_less_100 = Hidden("less_100", mode.firework_reward);
+		reward.firework_100_200 = Hidden("100_200", mode.firework_reward);
+		reward.firework_200_300 = Hidden("200_300", mode.firework_reward);
+		reward.firework_less_100_fast = Hidden("less_100_fast", mode.firework_reward);
+		reward.firework_100_200_fast = Hidden("100_200_fast", mode.firework_reward);
+		reward.firework_200_300_fast = Hidden("200_300_fast", mode.firework_reward);
+	}
+
+	/// <summary>Each venue's night setup for the fireworks: what it hides, its night material, no fog.</summary>
+	static void VenueSetup(string level, GameObject setup, BowlingScript bowling)
+	{
+		GameObject set = bowling.bowlingSetGroup;
+		GameObject sky = bowling.sky.gameObject;
+		if (level == "Bowling_beach") {
+			BeachFireworkSetupScript beach = setup.AddComponent<BeachFireworkSetupScript>();
+			beach.island = Obj("island", null);
+			Blank(beach.island, "island day");
+			beach.nightMat = new Material("island night");
+			beach.water = Obj("water", null);
+			beach.sky = sky;
+			beach.bowlingSet = set;
+		} else if (level == "Bowling_desert") {
+			DesertFireworkSetupScript desert = setup.AddComponent<DesertFireworkSetupScript>();
+			desert.nightMat = new Material("desert night");
+			desert.sky = sky;
+			desert.bowlingSet = set;
+		} else if (level == "Bowling_scific_big") {
+			ScificFireworkSetupScript scific = setup.AddComponent<ScificFireworkSetupScript>();
+			scific.hallSetup = Obj("hall", null);
+			scific.bowlingSet = set;
+			scific.mainCamera = bowling.mainCamera;
+			scific.c = new Color(0.05f, 0.05f, 0.2f);
+		} else if (level == "Bowling_sky_island_rope") {
+			SkyIslandFireworkSetupScript island = setup.AddComponent<SkyIslandFireworkSetupScript>();
+			island.sky = sky;
+			island.light = Obj("light", null);
+			island.bowlingSet = set;
+		} else if (level == "Bowling_undersea") {
+			UnderseaFireworkSetupScript undersea = setup.AddComponent<UnderseaFireworkSetupScript>();
+			undersea.waterFX = Obj("waterFX", null);
+			undersea.bowlingSet = set;
+		} else {
+			SpaceFireworkSetupScript space = setup.AddComponent<SpaceFireworkSetupScript>();
+			space.light = Obj("light", null);
+			space.bowlingSet = set;
+		}
+	}
+
+	/// <summary>What moves or waits in each venue, as its fields say it belongs.</summary>
+	static void Scenery(string level, BowlingScript bowling, GameObject prefabs)
+	{
+		if (level == "Bowling_beach") {
+			bowling.gameObject.AddComponent<PerfDeviceScript>().windZone = Obj("windZone", null);
+		} else if (level == "Bowling_desert") {
+			ScoreParticleControlScript particles = Obj("scoreParticles", null).AddComponent<ScoreParticleControlScript>();
+			particles.fw = new GameObject[] { Hidden("sparkle_1", particles.gameObject), Hidden("sparkle_2", particles.gameObject) };
+			particles.delays = new float[] { 0f, 1f };
+			particles.durations = new float[] { 1f, 1f };
+		} else if (level == "Bowling_space_violet" || level == "Bowling_space_challenge") {
+			ShootingStarsScript stars = Obj("shootingStars", null).AddComponent<ShootingStarsScript>();
+			stars.star = Hidden("star", stars.gameObject).transform;
+			stars.p1 = new Vector3(-50f, 30f, -100f);
+			stars.p2 = new Vector3(50f, 60f, -20f);
+			GameObject ship = Obj("spaceShip", null, 0f, 40f, -80f);
+			Blank(ship, "ship");
+			SpaceShipScript shipScript = ship.AddComponent<SpaceShipScript>();
+			shipScript.spaceShipMaterials = new Material[] { new Material("ship red"), new Material("ship blue") };
+			Vector3[][] paths = { shipScript.path_1, shipScript.path_2, shipScript.path_3, shipScript.path_4 };
+			for (int p = 0; p < 4; p++)
+				for (int i = 0; i < 5; i++) paths[p][i] = new Vector3(-40f + 20f * i, 40f + 5f * p, -80f);
+			if (level == "Bowling_space_challenge") MovingBase(bowling);
+		} else if (level == "Bowling_sky_island_rope") {
+			RotateBaseScript island = Obj("floatingIsland", null, 30f, 0f, -40f).AddComponent<RotateBaseScript>();
+			island.RotOriginObj = Obj("islandCentre", null, 0f, 0f, -40f);
+			island.speed = 10f;
+			bowling.isPause = true;
+			GameObject tour = Obj("tourCamera", null);
+			tour.AddComponent<TourScript>().bowlingScript = bowling;
+			tour.AddComponent<HostAnimation>().length = 4f;
+		} else if (level == "Bowling_scific_big") {
+			bowling.hasLowerFloor = true;
+			MoveLowerFloorScript floor = Obj("lowerFloor", null, 0f, -10f, -60f).AddComponent<MoveLowerFloorScript>();
+			floor.player = bowling;
+			floor.toLoc = new Vector3(0f, -0.2f, -60f);
+		} else if (level == "Bowling_undersea") {
+			GameObject bubbles = Obj("bubbles", null);
+			bubbles.AddComponent<ParticleEmitter>();
+			bubbles.AddComponent<ParticleScaleScript>().particleScale = 2f;
+			FixPositionScript buoy = Obj("buoy", null, 3f, 1f, -30f).AddComponent<FixPositionScript>();
+			buoy.trans = buoy.transform;
+		}
+	}
+
+	/// <summary>The pins' base moves from side to side along its path while a ball rolls.</summary>
+	static void MovingBase(BowlingScript bowling)
+	{
+		BowlingSetScript pins = bowling.bowlingSet;
+		GameObject movingBase = Obj("movingBase", bowling.bowlingSetGroup);
+		pins.transform.parent = movingBase.transform;
+		SWS.PathManager path = Obj("basePath", null).AddComponent<SWS.PathManager>();
+		path.waypoints = new Transform[] { Obj("left", path.gameObject, -2f).transform, Obj("right", path.gameObject, 2f).transform };
+		SWS.minimalMove move = movingBase.AddComponent<SWS.minimalMove>();
+		move.pathContainer = path;
+		move.speed = 2f;
+		pins.isMovingBase = bowling.isMovingBase = true;
+		pins.movingBaseObj = movingBase;
+		pins.movingPath = path;
 	}
 
 	static InGameMenu InGame(BowlingScript bowling)
@@ -397,6 +532,12 @@ public static class Scenes
 		Button(menu.shareWindow, "BackButton", menu, "OnBackFromShareWindow");
 		menu.help = Obj("help", root);
 		Button(menu.help, "BackButton", menu, "OnBackFromHelp");
+		AddItemToTable tips = menu.help.AddComponent<AddItemToTable>();
+		tips.tableGobj = Obj("tips", menu.help);
+		tips.table = tips.tableGobj.AddComponent<UITable>();
+		tips.table.cellHeight = 0.15f;
+		tips.item = Obj("tip", Hidden("Prefabs", root));
+		Label(tips.item, "text", "Swipe up from the ball to throw.");
 		menu.backToMenu = Obj("backToMenu", root);
 		Button(menu.backToMenu, "YesButton", menu, "OnQuitYes");
 		Button(menu.backToMenu, "NoButton", menu, "OnQuitNo");

@@ -18,6 +18,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<string, Action>> levels = new List<KeyValuePair<string, Action>>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
+		static readonly HashSet<KeyValuePair<Collider, Collider>> contacts = new HashSet<KeyValuePair<Collider, Collider>>();
 		static int building;
 
 		internal static string pendingLevel;
@@ -55,6 +56,7 @@ namespace UnityEngine
 			objects.Clear();
 			toDestroy.Clear();
 			coroutines.Clear();
+			contacts.Clear();
 			errors.Clear();
 			pendingLevel = null;
 			quitRequested = false;
@@ -121,10 +123,16 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			foreach (GameObject go in Live()) {
+			GameObject[] live = Live();
+			List<Rigidbody> moving = new List<Rigidbody>();
+			foreach (GameObject go in live) {
 				Rigidbody body = go.GetComponent<Rigidbody>();
-				if (body && !body.isKinematic && go.activeInHierarchy) go.transform.position += body.velocity * deltaTime;
+				if (body && !body.isKinematic && go.activeInHierarchy) {
+					go.transform.position += body.velocity * deltaTime;
+					moving.Add(body);
+				}
 			}
+			Touch(live, moving);
 			MonoBehaviour[] all = Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour mb in all)
 				if (mb && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy) {
@@ -147,6 +155,30 @@ namespace UnityEngine
 				string level = pendingLevel;
 				pendingLevel = null;
 				LoadLevel(level);
+			}
+		}
+
+		/// <summary>
+		/// Contacts that begin this frame, between colliders of which one has a moving body, send
+		/// OnCollisionEnter to both, as resting on the lane or a ball reaching a pin would.
+		/// </summary>
+		static void Touch(GameObject[] live, List<Rigidbody> moving)
+		{
+			if (moving.Count == 0 && contacts.Count == 0) return;
+			Collider[] colliders = live.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c && c.enabled).ToArray();
+			Dictionary<Collider, Bounds> bounds = colliders.ToDictionary(c => c, c => c.bounds);
+			contacts.RemoveWhere(p => !bounds.ContainsKey(p.Key) || !bounds.ContainsKey(p.Value) || !bounds[p.Key].Intersects(bounds[p.Value]));
+			for (int m = 0; m < moving.Count; m++) {
+				Collider a = moving[m].GetComponent<Collider>();
+				if (a == null || !bounds.ContainsKey(a)) continue;
+				foreach (Collider b in colliders) {
+					Rigidbody other = b.rigidbody;
+					if (b == a || !bounds[a].Intersects(bounds[b]) || moving.IndexOf(other) >= 0 && moving.IndexOf(other) < m) continue;
+					if (contacts.Contains(new KeyValuePair<Collider, Collider>(b, a)) || !contacts.Add(new KeyValuePair<Collider, Collider>(a, b))) continue;
+					Vector3 relative = moving[m].velocity - (other ? other.velocity : Vector3.zero);
+					Collide(a.gameObject, b.gameObject, relative);
+					Collide(b.gameObject, a.gameObject, -relative);
+				}
 			}
 		}
 

@@ -139,6 +139,11 @@ namespace UnityEngine
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 
+		public bool Intersects(Bounds b)
+		{
+			return min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z;
+		}
+
 		public bool IntersectRay(Ray ray, out float distance)
 		{
 			float tmin = 0f, tmax = float.MaxValue;
