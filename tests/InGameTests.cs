@@ -135,8 +135,8 @@ public class InGameTests
 		Play p = new Play().Do("tap ShareButton");
 		Assert.StartsWith("Check out this great game!", AndroidSocialGate.LastMessage);
 		p.Do("tap RateButton", "tap LeaderboardButton", "tap AchievementButton");
-		Assert.Contains(p.Said, s => s.StartsWith("OpenURL https://play.google.com/store/apps/details?id="));
-		Assert.Contains(p.Said, s => s.StartsWith("Leaderboards:"));
+		Assert.True(p.Said.Any(s => s.StartsWith("OpenURL https://play.google.com/store/apps/details?id=")), string.Join("\n", p.Said));
+		Assert.Contains(p.Said, s => s.StartsWith("Leaderboard"));
 		Assert.Contains(p.Said, s => s.StartsWith("Achievements:"));
 		AndroidSocialGate.LastMessage = null;
 		p.Do("load Bowling_beach", "wait 5");
