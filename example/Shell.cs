@@ -138,7 +138,8 @@ public static class Shell
 			Host.Say("pin triangle: " + string.Join(" ", Enumerable.Range(1, 10).Select(n => triangle.pins[n - 1].activeSelf ? n.ToString() : "_")));
 		TOD_Sky sky = UnityEngine.Object.FindObjectOfType<TOD_Sky>();
 		if (sky != null) Host.Say("sky at hour " + sky.Cycle.Hour.ToString("0.0", Invariant));
-		Host.Say("camera: " + string.Join(" ", Host.Live().Where(o => o.activeInHierarchy && o.GetComponent<Camera>() != null && o.GetComponent<Camera>().enabled).Select(o => o.name)));
+		string[] cameras = Host.Live().Where(o => o.activeInHierarchy && o.GetComponent<Camera>() != null && o.GetComponent<Camera>().enabled).Select(o => o.name).ToArray();
+		if (cameras.Length > 0) Host.Say("camera: " + string.Join(" ", cameras));
 		BowlingScript bowling = UnityEngine.Object.FindObjectOfType<BowlingScript>();
 		if (bowling != null && Camera.main != null) {
 			Vector3 launch = Camera.main.WorldToScreenPoint(bowling.lauchBase.position);
