@@ -15,7 +15,7 @@ public class CBLocation {
 }
 
 public static class Chartboost {
-	// An ad never loads or closes here, so some of these are never raised.
+	// No ad ever loads or closes here, so these are never raised.
 #pragma warning disable 0067
 	public static event Action<CBLocation> didCacheInterstitialEvent;
 	public static event Action<CBLocation> didFailToCacheInterstitialEvent;
@@ -29,11 +29,7 @@ public static class Chartboost {
 		Host.Say("Chartboost: init " + appId);
 	}
 
-	/// <summary>No network: the cache fails at once.</summary>
-	public static void cacheInterstitial (CBLocation location) {
-		Host.Say("Chartboost: cache interstitial at " + location);
-		if (didFailToCacheInterstitialEvent != null) didFailToCacheInterstitialEvent(location);
-	}
+	public static void cacheInterstitial (CBLocation location) { Host.Say("Chartboost: cache interstitial at " + location); }
 
 	public static bool hasCachedInterstitial (CBLocation location) { return false; }
 
@@ -41,8 +37,5 @@ public static class Chartboost {
 
 	public static void showMoreApps () { Host.Say("Chartboost: show more apps (none cached)"); }
 
-	public static void cacheMoreApps () {
-		Host.Say("Chartboost: cache more apps");
-		if (didFailToCacheMoreAppsEvent != null) didFailToCacheMoreAppsEvent();
-	}
+	public static void cacheMoreApps () { Host.Say("Chartboost: cache more apps"); }
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInOutSine, spring }
+	public enum EaseType { linear }
 
 	/// <summary>Tweens not yet finished, to find the one a new tween of the same kind replaces.</summary>
 	static readonly List<iTween> running = new List<iTween>();

@@ -10,9 +10,6 @@ public class vp_Timer : MonoBehaviour {
 	public class Handle {
 		internal Event scheduled;
 
-		/// <summary>True while its event waits to run.</summary>
-		public bool Active { get { return scheduled != null && !scheduled.done && scheduled.runner; } }
-
 		public void Cancel () {
 			if (scheduled != null) scheduled.done = true;
 			scheduled = null;
@@ -23,7 +20,6 @@ public class vp_Timer : MonoBehaviour {
 		internal float due;
 		internal Callback callback;
 		internal bool done;
-		internal vp_Timer runner;
 	}
 
 	static vp_Timer runner;
@@ -35,7 +31,6 @@ public class vp_Timer : MonoBehaviour {
 		Event e = new Event();
 		e.due = Time.time + delay;
 		e.callback = callback;
-		e.runner = runner;
 		if (handle != null) {
 			handle.Cancel();
 			handle.scheduled = e;

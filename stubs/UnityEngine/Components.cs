@@ -9,14 +9,11 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Material(string name) { this.name = name; }
-		public Material(Shader shader) { name = shader.name; }
-		public Material(Material source) { name = source.name; color = source.color; }
 	}
 
 	public class Shader : Object
 	{
 		public static void WarmupAllShaders() { }
-		public static Shader Find(string name) { Shader s = new Shader(); s.name = name; return s; }
 	}
 
 	public class Texture : Object { }
@@ -33,10 +30,8 @@ namespace UnityEngine
 		Material[] slots = new Material[1];
 
 		public Material sharedMaterial { get { return slots.Length > 0 ? slots[0] : null; } set { slots[0] = value; } }
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
 		/// <summary>A copy: changes show only when the array is assigned back.</summary>
 		public Material[] materials { get { return (Material[])slots.Clone(); } set { slots = (Material[])value.Clone(); } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
 
 		internal override Component CloneComponent()
 		{
@@ -69,7 +64,6 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
 		public float minSize = 1f, maxSize = 1f;
 		public Vector3 worldVelocity, localVelocity, rndVelocity;
 		public float angularVelocity, rndAngularVelocity;
@@ -80,7 +74,6 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool isKinematic;
-		public bool useGravity = true;
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1f;
 		public float maxAngularVelocity = 7f;
@@ -92,6 +85,7 @@ namespace UnityEngine
 			if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime;
 		}
 
+		/// <summary>Spin, capped at maxAngularVelocity; nothing here rolls by it.</summary>
 		public void AddTorque(Vector3 torque)
 		{
 			if (isKinematic) return;
