@@ -68,7 +68,7 @@ public class InGameTests
 
 		Play again = Paused(Venue(p.Prefs)).Do("tap SettingsButton");
 		Assert.Contains("SwipeToggle[ ] TiltToggle[x] BothToggle[ ] NoneToggle[ ] MusicToggle[ ] SoundFXToggle[ ] CameraFollowToggle[ ]", again.Line("buttons:"));
-		again.Do("tap NoneToggle", "tap BackButton settings", "tilt 1", "swipe 540 700 540 1300 0.3", "wait 0.3");
+		again.Do("tap NoneToggle", "escape", "tilt 1", "swipe 540 700 540 1300 0.3", "wait 0.3");
 		Assert.Equal(0f, GameObject.Find("Ball(Clone)").rigidbody.velocity.x, 3);
 		Assert.Empty(Host.errors);
 	}
