@@ -133,7 +133,7 @@ namespace UnityEngine
 				}
 			}
 			Touch(live, moving);
-			MonoBehaviour[] all = Live().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+			MonoBehaviour[] all = live.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
 			foreach (MonoBehaviour mb in all)
 				if (mb && mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy) {
 					mb.started = true;
