@@ -100,7 +100,9 @@ public class InGameTests
 		Assert.Contains("ball_1(ticked) ball_2 ball_3", p.Line("buttons:"));
 		p.Do("tap ball_2", "tap ball_1", "tap BackButton ballView").Bowl(Play.All);
 		Assert.Equal("Marble", GameObject.Find("Ball(Clone)").renderer.sharedMaterial.name);
-		Paused(p).Do("tap PinsButton", "tap pins_3", "tap BackButton pinView");
+		Paused(p).Do("tap PinsButton");
+		Assert.Contains("pins_1(ticked) pins_2 pins_3", p.Line("buttons:"));
+		p.Do("tap pins_3", "tap pins_1", "tap BackButton pinView");
 		Transform pin = GameObject.Find("pin_1").transform;
 		Assert.Equal("Neon pin", pin.renderer.materials[0].name);
 		Assert.Equal("Neon collar", pin.renderer.materials[1].name);

@@ -92,10 +92,10 @@ public class PlayersTests
 		Assert.Equal(1, Target("Challenging", 1, 2, 3, 4, 5, 6, 7, 8, 9, 10));
 		Assert.Equal(4, Target("Challenging", 2, 7));
 		Assert.Equal(2, Target("Challenging", 1, 2, 4, 5, 7, 8));
+		Assert.Equal(3, Target("Challenging", 1, 3));
 		Venue("CPUToggle", "HardToWinToggle");
 		Assert.Equal(4, Target("HardToWin", 2, 4, 7, 8));
-		// "1" also occurs inside "10": pins 1 and 3 match "3,10" as well as "1,3", and the earlier pattern wins.
-		Assert.Equal(6, Target("HardToWin", 1, 3));
+		Assert.Equal(9, Target("HardToWin", 1, 3));
 	}
 
 	[Fact]

@@ -198,9 +198,7 @@ public class BowlingScript : BaseBowlingScript {
 		}
 		
 		/// <summary>
-		/// The count is the number of standing pins whose number occurs in the pattern as a
-		/// substring. Because "1" also occurs inside "10", a standing pin 1 matches any pattern
-		/// containing 10.
+		/// The count is the number of standing pins whose number is one of the pattern's numbers.
 		/// </summary>
 		public int countMatched(int[] pins)
 		{
@@ -209,7 +207,7 @@ public class BowlingScript : BaseBowlingScript {
 				if (pins[i] == 1)
 				{
 					string pin = "" + (i+1);
-					if (pattern.Contains(pin))
+					if (("," + pattern + ",").Contains("," + pin + ","))
 					{
 						num++;
 					}

@@ -147,13 +147,13 @@ public class PinManager : SingletonPerfect<PinManager> {
 	
 	public void loadSelection ()
 	{
-		bool nofound = false;
+		bool found = false;
 		for (int i = 0; i < m_selectedIds.Length; i++) {
-			nofound = true;
-			// A missing key reads as 0, so a first run loads all pins as unselected.
+			if (PlayerPrefs.HasKey("PinSelection_"+i))
+				found = true;
 			m_selectedIds[i] = PlayerPrefs.GetInt("PinSelection_"+i);
 		}
-        if (!nofound)
+        if (!found)
         {
             m_selectedIds[0] = 1;
             manager.setSelectedPin(0, 1);
