@@ -100,6 +100,7 @@ public class InGameTests
 		Assert.Contains("ball_1(ticked) ball_2 ball_3", p.Line("buttons:"));
 		p.Do("tap ball_2", "tap ball_1", "tap BackButton ballView").Bowl(Play.All);
 		Assert.Equal("Marble", GameObject.Find("Ball(Clone)").renderer.sharedMaterial.name);
+		Assert.Equal(GameObject.Find("Ball(Clone)").transform.position, GameObject.Find("Marble ball").transform.position);
 		Paused(p).Do("tap PinsButton");
 		Assert.Contains("pins_1(ticked) pins_2 pins_3", p.Line("buttons:"));
 		p.Do("tap pins_3", "tap pins_1", "tap BackButton pinView");
@@ -129,6 +130,18 @@ public class InGameTests
 		Manager.Instance.setSelectedPin(7, 1);
 		Assert.False(Manager.Instance.isSelectedBall(7));
 		Assert.False(Manager.Instance.isSelectedPin(7));
+	}
+
+	[Fact]
+	public void TheSkinGridsRefreshWithFewerCellsThanSkins()
+	{
+		Play p = Paused(Venue());
+		foreach (string cell in new[] { "ball_3", "pins_3" }) Host.Live().First(o => o.name == cell).transform.parent = null;
+		p.Do("tap BallsButton");
+		Assert.Contains("ball_1(ticked) ball_2 BackButton", p.Line("buttons:"));
+		Paused(p.Do("tap BackButton ballView")).Do("tap PinsButton");
+		Assert.Contains("pins_1(ticked) pins_2 BackButton", p.Line("buttons:"));
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]

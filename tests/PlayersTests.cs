@@ -99,7 +99,7 @@ public class PlayersTests
 	}
 
 	[Fact]
-	public void TheNextPlayerSkipsThoseWhoseGameHasEnded()
+	public void TheNextPlayerSkipsThoseWhoseGameHasEndedAndAnUnfinishedFrameKeepsTheTurn()
 	{
 		new Play();
 		ScoreCalc calc = Manager.Instance.GetScoreCalc();
@@ -113,6 +113,18 @@ public class PlayersTests
 		calc.GetPlayer3().needNewFrame = true;
 		calc.GetPlayer4().isEndGame = true;
 		Assert.Same(calc.GetPlayer1(), calc.GetNextPlayer());
+		calc.GetPlayer3().isEndGame = true;
+		Assert.Same(calc.GetPlayer1(), calc.GetNextPlayer());
+		calc.SetPlayerMode(ScoreCalc.PlayerMode.ThreePlayerMode);
+		calc.SetupPlayer();
+		calc.GetPlayer1().needNewFrame = true;
+		calc.GetPlayer2().isEndGame = calc.GetPlayer3().isEndGame = true;
+		Assert.Same(calc.GetPlayer1(), calc.GetNextPlayer());
+		calc.SetPlayerMode(ScoreCalc.PlayerMode.TwoPlayerMode);
+		calc.SetupPlayer();
+		calc.GetPlayer1().needNewFrame = true;
+		Assert.Same(calc.GetPlayer2(), calc.GetNextPlayer());
+		Assert.Same(calc.GetPlayer2(), calc.GetNextPlayer());
 	}
 
 	[Fact]

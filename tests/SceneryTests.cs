@@ -66,7 +66,9 @@ public class SceneryTests
 		p.Do("wait 0.5");
 		Assert.NotEqual(baseX, movingBase.position.x);
 		Assert.Equal(movingBase.position.x - baseX, pin.position.x - pinX, 3);
-		p.Do("swipe 540 700 540 1300 0.3", "wait 11");
+		p.Do("swipe 540 700 540 1300 0.3");
+		Named("pin_2").transform.eulerAngles = new Vector3(-0.2f, 0f, 0f);
+		p.Do("wait 11");
 		Assert.Equal("-", Play.Text("cell_1_1"));
 		Assert.Empty(Host.errors);
 	}

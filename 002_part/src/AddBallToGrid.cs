@@ -26,7 +26,7 @@ public class AddBallToGrid : MonoBehaviour {
 
 	public void refresh() {
 		int maxCount = ballManager.count ();
-		for (int i = 0; i < maxCount; ++i) {
+		for (int i = 0; i < maxCount && i < g.transform.childCount; ++i) {
 			Transform cube = g.transform.GetChild (i);
 			if (cube && ballManager) {
 				BallSelection sel = cube.GetComponent<BallSelection>();
@@ -69,7 +69,7 @@ public class AddBallToGrid : MonoBehaviour {
 				items[j] = cube.gameObject;
 				cube.gameObject.GetComponent<BallSelection>().setBallIdx (j);
 
-				ballManager.setBallOpt (ball, i, true);
+				ballManager.setBallOpt (ball, j, true);
 				++ j;
 			}
 		}

@@ -25,7 +25,7 @@ public class AddPinToGrid : MonoBehaviour {
 	
 	public void refresh() {
 		int maxCount = pinManager.count ();
-		for (int i = 0; i < maxCount; ++i) {
+		for (int i = 0; i < maxCount && i < g.transform.childCount; ++i) {
 			Transform cube = g.transform.GetChild (i);
 			if (cube && pinManager) {
 				PinSelection sel = cube.GetComponent<PinSelection>();
@@ -68,7 +68,7 @@ public class AddPinToGrid : MonoBehaviour {
 			if (pin && pinManager) {
 				items[j] = cube.gameObject;
 				cube.gameObject.GetComponent<PinSelection>().setPinIdx (j);
-				pinManager.setPinOpt (pin, i);
+				pinManager.setPinOpt (pin, j);
 				++ j;
 			}
 		}

@@ -106,8 +106,8 @@ public class BowlingPinScript : MonoBehaviour
                 if (manager.IsTestingOnly ())
                         Debug.Log ("pin_number: " + (pin_number+1) + " ======= in pin , x angle : " + gameObject.transform.eulerAngles.x + " z angle: " + gameObject.transform.eulerAngles.z);
                 // Euler angles come back in 0..360, so a small tilt one way reads near 360; z
-                // counts as tilted between 3 and 350, while any x above 0.5 counts.
-                if (Mathf.Abs (gameObject.transform.eulerAngles.x) > 0.5 || (Mathf.Abs (gameObject.transform.eulerAngles.z) < 350 && Mathf.Abs (gameObject.transform.eulerAngles.z) > 3)) {
+                // counts as tilted between 3 and 350, and x between 0.5 and 359.5.
+                if ((Mathf.Abs (gameObject.transform.eulerAngles.x) > 0.5 && Mathf.Abs (gameObject.transform.eulerAngles.x) < 359.5) || (Mathf.Abs (gameObject.transform.eulerAngles.z) < 350 && Mathf.Abs (gameObject.transform.eulerAngles.z) > 3)) {
                         if (manager.IsTestingOnly ())
                                 Debug.Log ("pin_number: " + (pin_number+1) + " ======= in pin , x angle : " + gameObject.transform.eulerAngles.x + " z angle: " + gameObject.transform.eulerAngles.z);
                         return true;

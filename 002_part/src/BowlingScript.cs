@@ -1766,7 +1766,7 @@ public class BowlingScript : BaseBowlingScript {
 				}
 				
 				//foul
-				if (angle < noActionHorizontalAngle || angle > 90 + noActionHorizontalAngle) {
+				if (angle < noActionHorizontalAngle || angle > 180 - noActionHorizontalAngle) {
 					isBegan = false;
 					return;
 				}

@@ -118,7 +118,7 @@ public class BowlingSetScript : MonoBehaviour
 			// throws here.
 			Pins[i].loc = transform.Find(name).transform.position;
 			//set pin info
-			BowlingPinScript bps = transform.GetComponent<BowlingPinScript>();
+			BowlingPinScript bps = transform.Find(name).GetComponent<BowlingPinScript>();
 			if(bps)
 			{
 				bps.SetPinNumber( i );

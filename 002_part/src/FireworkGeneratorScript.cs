@@ -184,8 +184,8 @@ public class FireworkGeneratorScript : MonoBehaviour {
 			}
 
 			// The next gap is 0.5 to 1.5 intervals, e.g. 0.24 to 0.72 s.
-			trigger = Random.Range(fire_interval * 0.5f, fire_interval * 1.5f);
 			timeCounter -= trigger;
+			trigger = Random.Range(fire_interval * 0.5f, fire_interval * 1.5f);
 			
 			effectCounter++;
 		}

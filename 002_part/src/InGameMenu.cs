@@ -150,6 +150,7 @@ public class InGameMenu : MonoBehaviour {
 		scoreDisplayShowPos = scoreDisplay.transform.position;
 		scoreDisplayHidePos = scoreDisplayShowPos;
 		scoreDisplayHidePos.y = scoreDisplayHidePos.y + 1f;
+		helpShowPos = help.transform.position;
 		help.SetActive(false);
 		// commonHidePos is (-200, 0, 0), far to the left. It parks the settings panel and the
 		// tap-to-play button.
@@ -525,6 +526,7 @@ public class InGameMenu : MonoBehaviour {
 	/// <summary>
 	/// Records whether tap-to-play was visible so Resume can bring it back in multiplayer.
 	/// hideContinue must be read before showTapToPlayButton(false) clears tapToPlayButton_shown.
+	/// The table is moved away with hideTable kept, so Resume brings it back if it was showing.
 	/// </summary>
 	public void HideAll()
 	{
@@ -533,7 +535,7 @@ public class InGameMenu : MonoBehaviour {
 		shareButton.SetActive(false);
 		moreGameButton.SetActive(false);
 		hideContinue = !tapToPlayButton_shown;
-		hideScoreTable(true, false);
+		scoreDisplay.transform.position = scoreDisplayHidePos;
 		showTapToPlayButton(false);
 		if(sunSunsetButton != null && enableSunSunSet)
 		{
@@ -863,5 +865,6 @@ public class InGameMenu : MonoBehaviour {
 		HideAll();
 		help.SetActive(true);
 		help.transform.position = helpShowPos;
+		curScreen = CurrentScreen.HelpScreen;
 	}
 }

@@ -285,8 +285,8 @@ public class ScoreCalc
 
 	/// <summary>
 	/// Moves the turn to the next player only once the current player's frame is finished
-	/// (needNewFrame). Players whose game has ended are skipped. Otherwise it falls through and
-	/// returns player_1.
+	/// (needNewFrame). Players whose game has ended are skipped. Otherwise, or when every other
+	/// player has ended, the current player keeps the turn.
 	/// </summary>
 	public playerClass GetNextPlayer()
 	{
@@ -354,7 +354,7 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_2;
 						return player_2;
 					}
-					else{
+					else if(!player_3.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_3;
 						return player_3;
 					}
@@ -367,7 +367,7 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_3;
 						return player_3;
 					}
-					else{
+					else if(!player_1.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_1;
 						return player_1;
 					}
@@ -380,7 +380,7 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_1;
 						return player_1;
 					}
-					else{
+					else if(!player_2.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_2;
 						return player_2;
 					}
@@ -398,7 +398,7 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_3;
 						return player_3;
 					}
-					else{
+					else if(!player_4.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_4;
 						return player_4;
 					}
@@ -415,7 +415,7 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_4;
 						return player_4;
 					}
-					else{
+					else if(!player_1.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_1;
 						return player_1;
 					}
@@ -432,7 +432,7 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_1;
 						return player_1;
 					}
-					else{
+					else if(!player_2.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_2;
 						return player_2;
 					}
@@ -449,12 +449,25 @@ public class ScoreCalc
 						playerSwitcher.currentPlayerName = PLAYER_2;
 						return player_2;
 					}
-					else{
+					else if(!player_3.isEndGame){
 						playerSwitcher.currentPlayerName = PLAYER_3;
 						return player_3;
 					}
 				}
 			}
+		}
+		// No turn moved: the current player keeps the ball.
+		if( playerSwitcher.currentPlayerName == PLAYER_CPU ){
+			return player_cpu;
+		}
+		else if( playerSwitcher.currentPlayerName == PLAYER_2 ){
+			return player_2;
+		}
+		else if( playerSwitcher.currentPlayerName == PLAYER_3 ){
+			return player_3;
+		}
+		else if( playerSwitcher.currentPlayerName == PLAYER_4 ){
+			return player_4;
 		}
 		return player_1;
 	}
